@@ -56,7 +56,7 @@ namespace UnityEngine
     /// drive nothing.</summary>
     public class Animator : Behaviour
     {
-        private string m_state = "", m_tag = "";
+        private string m_state = "";
 
         public void SetBool(string name, bool value)
         {
@@ -68,14 +68,13 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo(m_state, m_tag);
+            return new AnimatorStateInfo(m_state, "");
         }
 
-        /// <summary>The host's part: makes stateName, with its tag, the current state.</summary>
-        public void Play(string stateName, string tag = "")
+        /// <summary>The host's part: makes stateName the current state; no state has a tag.</summary>
+        public void Play(string stateName)
         {
             m_state = stateName;
-            m_tag = tag;
         }
     }
 

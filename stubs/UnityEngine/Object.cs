@@ -13,7 +13,7 @@ namespace UnityEngine
         private string m_name;
         internal bool m_destroyed;
 
-        public virtual string name { get { return m_name; } set { m_name = value; } }
+        public string name { get { return m_name; } set { m_name = value; } }
 
         /// <summary>Takes effect at the end of the frame.</summary>
         public static void Destroy(Object obj)
@@ -186,7 +186,6 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_gameObject; } }
         public Transform transform { get { return m_gameObject.transform; } }
         public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
-        public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
 
         public T GetComponent<T>()
         {
