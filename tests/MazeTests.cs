@@ -47,11 +47,11 @@ public class MazeTests
         Assert.InRange(player.transform.position.y, 2.9f, 3.1f);
         Assert.InRange(player.transform.position.x, 2.9f, 3.1f);
 
-        GameObject bit = game.bitContainer.GetChild(0).gameObject;
-        bit.SendMessage("OnTriggerEnter2D", body);
+        Bit bit = game.bitContainer.GetChild(0).GetComponent<Bit>();
+        bit.gameObject.SendMessage("OnTriggerEnter2D", body);
         Host.Frame();
         Assert.True(bit == null);
-        Assert.True(bit.GetComponent<Bit>().clip.isPlaying);
+        Assert.True(bit.clip.isPlaying);
         Host.Frame();
         Assert.Equal("Maze1", SceneManager.GetActiveScene().name);
 

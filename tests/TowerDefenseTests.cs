@@ -6,9 +6,9 @@ using Xunit;
 public class TowerDefenseTests
 {
     private readonly TD_Game m_game;
-    private readonly Text m_money = new GameObject("MoneyCount").AddComponent<Text>();
-    private readonly Text m_lives = new GameObject("LifeCount").AddComponent<Text>();
-    private readonly Text m_speed = new GameObject("SpeedText").AddComponent<Text>();
+    private readonly Text m_money;
+    private readonly Text m_lives;
+    private readonly Text m_speed;
     private readonly TD_ShooterGenerator m_generator;
     private readonly TD_Node[] m_nodes = new TD_Node[2];
     private readonly TD_EnemySpawner m_spawner;
@@ -26,6 +26,9 @@ public class TowerDefenseTests
         m_game.gameOverMenu = new GameObject("GameOverMenu");
         m_game.winnerMenu.SetActive(false);
         m_game.gameOverMenu.SetActive(false);
+        m_money = new GameObject("MoneyCount").AddComponent<Text>();
+        m_lives = new GameObject("LifeCount").AddComponent<Text>();
+        m_speed = new GameObject("SpeedText").AddComponent<Text>();
         Host.Set(m_game, "moneyCount", m_money);
         Host.Set(m_game, "lifeCount", m_lives);
         Host.Set(m_game, "speedText", m_speed);
