@@ -35,6 +35,7 @@ public class CutsceneController : MonoBehaviour
             text = reader.ReadLine();
             CutsceneTexts.Add(text);
         }
+        reader.Close();
         StartCoroutine(WriteText());
     }
 
@@ -60,8 +61,8 @@ public class CutsceneController : MonoBehaviour
                 currentPosition++;
                 yield return new WaitForSeconds(delay);
             }
-            currentLine++;
             yield return new WaitForSeconds(1f);
+            currentLine++;
         }
         yield return null;
     }

@@ -30,10 +30,10 @@ public class RedBloodCell : MonoBehaviour
     {
         myRigidBody = GetComponent<Rigidbody2D>();
 
-        // Both counters are drawn from 75% to 125% of timeBetweenMove, e.g. 2 s gives 1.5 to 2.5
-        // s, so cells placed together don't move in step.
+        // Each counter is drawn from 75% to 125% of its setting, e.g. 2 s gives 1.5 to 2.5 s, so
+        // cells placed together don't move in step.
         timeBetweenMoveCounter = Random.Range(timeBetweenMove * 0.75f, timeBetweenMove * 1.25f);
-        timeToMoveCounter = Random.Range(timeBetweenMove * 0.75f, timeBetweenMove * 1.25f);
+        timeToMoveCounter = Random.Range(timeToMove * 0.75f, timeToMove * 1.25f);
     }
 
     // Update is called once per frame
@@ -61,7 +61,7 @@ public class RedBloodCell : MonoBehaviour
             if(timeBetweenMoveCounter <= 0)
             {
                 moving = true;
-                timeToMoveCounter = Random.Range(timeBetweenMove * 0.75f, timeBetweenMove * 1.25f);
+                timeToMoveCounter = Random.Range(timeToMove * 0.75f, timeToMove * 1.25f);
                 // Each axis is drawn separately in [-moveSpeed, moveSpeed], so speed varies per
                 // move and a diagonal can reach about 1.41 × moveSpeed.
                 moveDirection = new Vector3(Random.Range(-1f, 1f) * moveSpeed, Random.Range(-1f, 1f) * moveSpeed, 0f);

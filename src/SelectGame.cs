@@ -77,8 +77,8 @@ public class SelectGame : MonoBehaviour
     public void EnterGame()
     {
         
-        // timeScale is global and survives scene loads, so its value here carries into the loaded
-        // scene.
+        // timeScale is global and survives scene loads, so the pause of the open menu ends here.
+        Time.timeScale = 1f;
         SceneManager.LoadScene(Scene);
     }
 }

@@ -24,14 +24,14 @@ public class Spike : MonoBehaviour
         {
             player.Damage(20);
             float posX;
-            // posX keeps the player's x when the spike is to the right and negates it otherwise.
-            // Knockback receives this point.
+            // posX is the spike's x offset from the player, positive when the spike is to the right
+            // and negated otherwise. Knockback pushes away from it.
             if (transform.position.x > player.transform.position.x)
             {
-                posX = player.transform.position.x;
+                posX = transform.position.x - player.transform.position.x;
             }
             else{
-                posX = -player.transform.position.x;
+                posX = -(player.transform.position.x - transform.position.x);
             }
 
 

@@ -52,8 +52,8 @@ public class TD_EnemySpawner : MonoBehaviour
             for(int j = 0; j<wave.countList[i]; j++)
             {
                 SpawnEnemy(wave.enemyList[i]);
-                // Counted as each enemy appears, so the round counts as running from the first
-                // spawn.
+                // Counted as each enemy appears; the count startRound took for the wave keeps the
+                // round running until the wave is spawned.
                 TD_Game.instance.increaseEnemyCount();
                 enemyCount++;
                 // rate is spawns per second, e.g. rate 2 gives 0.5 s between enemies; rate 0 gives
@@ -61,6 +61,7 @@ public class TD_EnemySpawner : MonoBehaviour
                 yield return new WaitForSeconds(1f / wave.rate);
             }
         }
+        TD_Game.instance.decreaseEnemyCount();
     }
 
     private void SpawnEnemy(GameObject enemy)

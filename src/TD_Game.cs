@@ -68,7 +68,8 @@ public class TD_Game : MonoBehaviour
         }
         
 
-        // Tracks live enemies; TD_Node opens turret ranges only while this is true.
+        // Tracks live enemies and a wave still to spawn; TD_Node opens turret ranges only while
+        // this is true.
         if(enemyCount != 0)
         {
             m_roundStarted = true;
@@ -84,7 +85,7 @@ public class TD_Game : MonoBehaviour
             Time.timeScale = 0f;            
             winnerMenu.SetActive(true);
         }
-        if (m_life == 0)
+        if (m_life <= 0)
         {
             Time.timeScale = 0f;
             gameOverMenu.SetActive(true);
@@ -104,6 +105,7 @@ public class TD_Game : MonoBehaviour
 
     /// <summary>
     /// A new round starts only with no enemies alive; the spawner reads and clears the flag.
+    /// The wave to come counts as one enemy until the spawner has spawned all of it.
     /// </summary>
     public void startRound()
     {
@@ -111,6 +113,7 @@ public class TD_Game : MonoBehaviour
         {
             m_roundStart = true;
             round++;
+            enemyCount++;
         }
     }
 

@@ -19,8 +19,9 @@ public class TD_Projectile : MonoBehaviour
     {
         if(m_target != null)
         {
-            // Not scaled by Time.deltaTime, so m_speed is the step in world units per frame.
-            transform.position = Vector2.MoveTowards(transform.position, m_target.transform.position, m_speed);
+            // Not scaled by Time.deltaTime, so m_speed is the step in world units per frame at
+            // normal speed; timeScale applies double speed and a pause.
+            transform.position = Vector2.MoveTowards(transform.position, m_target.transform.position, m_speed * Time.timeScale);
         }
         else
         {

@@ -49,9 +49,12 @@ public class HubTests
         Assert.False(select.selectMenu.activeSelf);
         Assert.Equal(1f, Time.timeScale);
 
+        // Entered from the open menu, the major starts with time running.
+        select.OpenGameMenu();
         select.EnterGame();
         Host.Frame();
         Assert.Equal("VirusShooter", SceneManager.GetActiveScene().name);
         Assert.True(player == null);
+        Assert.Equal(1f, Time.timeScale);
     }
 }

@@ -10,7 +10,7 @@ public class MenuTests
     public void The_cutscene_types_its_file_a_character_at_a_time_and_a_click_completes_the_line()
     {
         Directory.CreateDirectory("Assets/Resources");
-        File.WriteAllText("Assets/Resources/TestCutscene.txt", "Hi!\nBye\n");
+        File.WriteAllText("Assets/Resources/TestCutscene.txt", "Hi!\nBy\n");
         Host.NewScene("Cutscene");
         CutsceneController cutscene = new GameObject("Cutscene").AddComponent<CutsceneController>();
         Text text = new GameObject("Text").AddComponent<Text>();
@@ -21,14 +21,19 @@ public class MenuTests
         Host.Run(0.1f);
         Assert.Equal("Hi", text.text);
 
-        // "!" at 0.2 s, then 0.1 s and a second's pause before the next line.
-        Host.Run(1.24f);
+        // "!" at 0.2 s, then 0.1 s and a second's pause, where a click adds nothing, before the
+        // next line.
+        Host.Run(0.2f);
+        Host.Click();
+        Host.Frame();
+        Assert.Equal("Hi!", text.text);
+        Host.Run(1.02f);
         Assert.Equal("B", text.text);
         Host.Click();
         Host.Frame();
-        Assert.Equal("Bye", text.text);
+        Assert.Equal("By", text.text);
         Host.Run(0.2f);
-        Assert.Equal("Bye", text.text);
+        Assert.Equal("By", text.text);
         File.Delete("Assets/Resources/TestCutscene.txt");
     }
 

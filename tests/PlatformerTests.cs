@@ -13,6 +13,7 @@ public class PlatformerTests
         player.AddComponent<CircleCollider2D>();
         GameObject feet = new GameObject("GroundCheck");
         feet.transform.parent = player.transform;
+        feet.transform.localPosition = new Vector3(0f, -0.6f, 0f);
         feet.AddComponent<GroundCheck>();
         return player.AddComponent<PlayerLy>();
     }
@@ -48,6 +49,12 @@ public class PlatformerTests
         Assert.True(player.transform.position.y > 0.5f);
 
         feet.SendMessage("OnCollisionExit2D", new Collision2D(floor));
+        Assert.False(player.grounded);
+
+        // A wall touched in the air, well above the floor, grounds nothing.
+        GameObject wall = Make<CircleCollider2D>("Wall", 1f).gameObject;
+        wall.transform.position = new Vector3(1f, player.transform.position.y, 0f);
+        feet.SendMessage("OnCollisionStay2D", new Collision2D(wall));
         Assert.False(player.grounded);
     }
 

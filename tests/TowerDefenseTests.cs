@@ -142,30 +142,39 @@ public class TowerDefenseTests
     [Fact]
     public void A_round_spawns_its_wave_whose_enemies_walk_the_path_and_cost_a_life_at_its_end()
     {
-        m_spawner.waves = new[] { Wave(2, 2f), Wave(18, 10f) };
+        m_spawner.waves = new[] { Wave(2, 0.2f), Wave(17, 10f) };
         m_game.startRound();
-        Host.Run(0.4f);
+        Host.Run(2f);
         GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
         Assert.Single(enemies);
-        Host.Run(0.2f);
-        Assert.Equal(2, GameObject.FindGameObjectsWithTag("Enemy").Length);
         m_game.startRound();
         Assert.Equal(1, m_game.round);
-
-        Host.Run(1.4f);
         Assert.InRange(enemies[0].transform.position.x, 0.9f, 1.1f);
         Assert.InRange(enemies[0].transform.position.y, 2.99f, 3.01f);
+
+        // With the first enemy gone and the second not yet spawned, the round still runs.
         Host.Run(2.6f);
         Assert.True(enemies[0] == null);
         Assert.Equal("19", m_lives.text);
+        m_game.startRound();
+        Assert.Equal(1, m_game.round);
         Host.Run(0.6f);
+        Assert.Single(GameObject.FindGameObjectsWithTag("Enemy"));
+        Host.Run(5f);
         Assert.Equal("18", m_lives.text);
         Assert.Equal(0, m_game.enemyCount);
 
         m_game.startRound();
         Host.Run(6.5f);
         Assert.Equal(2, m_game.round);
-        Assert.Equal("0", m_lives.text);
+        Assert.Equal("1", m_lives.text);
+        Assert.False(m_game.gameOverMenu.activeSelf);
+
+        // Two enemies at the end in one frame take the last life and one more.
+        Object.Instantiate(m_enemy, new Vector3(6f, 3f, 0f), Quaternion.identity);
+        Object.Instantiate(m_enemy, new Vector3(6f, 3f, 0f), Quaternion.identity);
+        Host.Run(0.1f);
+        Assert.Equal("-1", m_lives.text);
         Assert.True(m_game.gameOverMenu.activeSelf);
         Assert.Equal(0f, Time.timeScale);
     }
@@ -223,10 +232,13 @@ public class TowerDefenseTests
         Assert.Equal(1f, Time.timeScale);
 
         m_spawner.waves = new TD_Wave[15];
-        m_spawner.waves[14] = Wave(0, 1f);
+        m_spawner.waves[14] = Wave(1, 1f);
         m_game.round = 14;
         m_game.startRound();
         Host.Frame();
+        Assert.False(m_game.winnerMenu.activeSelf);
+        Host.Run(4.6f);
+        Assert.Equal("19", m_lives.text);
         Assert.True(m_game.winnerMenu.activeSelf);
         Assert.Equal(0f, Time.timeScale);
     }

@@ -103,6 +103,7 @@ public class VirusShooterTests
         Rigidbody2D body = cell.gameObject.AddComponent<Rigidbody2D>();
         cell.moveSpeed = 1f;
         cell.timeBetweenMove = 1f;
+        cell.timeToMove = 1f;
         Host.Run(0.2f);
         Assert.Equal(new Vector3(1f, 0f, 0f), path.Virus.transform.position);
         Host.Run(0.22f);

@@ -103,10 +103,6 @@ namespace UnityEngine
         }
     }
 
-    public class Rigidbody : Component
-    {
-    }
-
     public class Collider2D : Behaviour
     {
         public bool isTrigger { get; set; }
