@@ -25,7 +25,7 @@ public class Spike : MonoBehaviour
             player.Damage(20);
             float posX;
             // posX is the spike's x offset from the player, positive when the spike is to the right
-            // and negated otherwise. Knockback pushes away from it.
+            // and negative otherwise. Knockback pushes away from it.
             if (transform.position.x > player.transform.position.x)
             {
                 posX = transform.position.x - player.transform.position.x;
