@@ -26,7 +26,7 @@ public class GroundCheck : MonoBehaviour
     {
         RaycastHit2D[] hits;
 
-        hits = Physics2D.RaycastAll(((Vector2)transform.position), new Vector2(0, -1), 0.5f);
+        hits = Physics2D.RaycastAll(transform.position, Vector2.down, 0.5f);
 
         if (hits.Length > 0)
         {
