@@ -35,13 +35,13 @@ public class Spike : MonoBehaviour
             }
 
 
-            Vector3 otherGameobject = new Vector3(
+            Vector3 knockbackDir = new Vector3(
             posX,
                 player.transform.position.y,
                 player.transform.position.z
             );
             // The coroutine runs on this spike, so it stops if the spike is disabled or destroyed.
-            StartCoroutine(player.Knockback(0.02f, 350, otherGameobject));
+            StartCoroutine(player.Knockback(0.02f, 350, knockbackDir));
         }
     }
 }
