@@ -105,11 +105,10 @@ public class Canon : MonoBehaviour
             {
                 Transform child = canon.transform.GetChild(i);
                 float dist = Vector2.Distance(new Vector2(child.position.x, child.position.y), new Vector2(shootPointLeft.transform.position.x, shootPointLeft.transform.position.y));
-                GameObject cloneObject = child.gameObject;
                 // A projectile farther than 30 units from the left shoot point is removed.
                 if (dist > 30f)
                 {
-                    Destroy(cloneObject);
+                    Destroy(child.gameObject);
                 }
             }
         }

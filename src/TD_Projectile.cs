@@ -43,10 +43,9 @@ public class TD_Projectile : MonoBehaviour
         {
             if (m_type == 2)
             {
-                CircleCollider2D temp = GetComponent<CircleCollider2D>();
                 // Type 2 widens its trigger and lives 0.02 seconds longer, so enemies overlapping
                 // the larger circle also get trigger events.
-                temp.radius = 0.8f;
+                GetComponent<CircleCollider2D>().radius = 0.8f;
                 
                 Invoke("DestroySelf", 0.02f);
             }

@@ -61,8 +61,7 @@ public class TD_ShooterGenerator : MonoBehaviour
         if(current_shooter == null)
         {
             // Keep drawing the shooter until the next click
-            Vector3 temp = Camera.main.ScreenToWorldPoint(mousePosition);
-            current_shooter = Instantiate(m_shooterPrefabs[index], temp, Quaternion.identity);
+            current_shooter = Instantiate(m_shooterPrefabs[index], Camera.main.ScreenToWorldPoint(mousePosition), Quaternion.identity);
             // m_prefabCosts must line up by index with m_shooterPrefabs.
             m_money = m_prefabCosts[index];
         }
