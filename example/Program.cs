@@ -1,4 +1,4 @@
-// The start: plays the engine's host for the hub. It builds what the hub's scene would hold, walks
+// Plays the engine's host for the hub. It builds what the hub's scene would hold, walks
 // the player to a door, opens the major menu with W and enters the major's game.
 // Usage: dotnet run --project example -- [CS|Chem|Bio|Engineering]
 using System;
